@@ -98,18 +98,17 @@ public class AudioSettingsNGUI : MonoBehaviour {
 	{
 		soundStatus = soundStatus == 1 ? 0 : 1;
 		SetSoundSettings();
-		// Applies the music status rather than the sound status, and copies it into
-		// Game.soundStatus.
+		// SetSoundSettings muted the music too; it is set back to the music status, and
+		// Game.soundStatus follows the sound status, which it saves under the same key.
+		Game.soundStatus = soundStatus;
 		for (int i = 0; i < musics.Length; i++) 
 		{
 			if(musicStatus == 0)
 			{
-				Game.soundStatus = 0;
 				musics[i].mute = true;
 			}
 			else
 			{
-				Game.soundStatus = 1;
 				musics[i].mute = false;
 			}
 		}

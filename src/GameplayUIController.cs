@@ -18,6 +18,15 @@ public class GameplayUIController : MonoBehaviour {
     internal void ShowFinalResultScreen() {
         finalResultPanel.SetActive(true);
 
+        // Fills the result with the act's score, a pass or fail message and the act's name.
+        ActResultScreen result = finalResultPanel.GetComponent<ActResultScreen>();
+        BalletScoreManager score = BalletScoreManager.instance;
+        result.actScoreBar.value = score.scorebar.value;
+        string[] messages = score.currentActScore >= BalletGameController.instance.scoreToPassAct ? GameVariables.actPassMessages : GameVariables.actFailMessages;
+        result.messageText.text = messages[Random.Range(0, messages.Length)];
+        result.actText.text = Game.balletNames[Game.currentThemeIndex];
+        FinalScreenStars.instance.StartCoroutine(FinalScreenStars.instance.AnimateStars(score.starsEarned));
+
         //play slide in animation
         iTween.ScaleFrom(finalResultPanel, Vector3.zero, 1);
 
@@ -81,7 +90,7 @@ public class GameplayUIController : MonoBehaviour {
                     if (!movesIAPPanel.activeSelf)//moves iap is not open
                         PauseScreenScript.instance.OnBackButtonClicked();
                     else //close iap
-                        StoreScreenScript.instance.OnBackButtonClicked();
+                        UnlockMovesPopup.instance.CloseButtonClicked();
                 }
             }
         }

@@ -44,7 +44,7 @@ public class InvitationSelectScreen : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only isLocked decides the panel; isAvailableToPlay is not read here.
+	/// A locked stage shows the locked panel, an unlocked one that needs a purchase the VIP panel.
 	/// </summary>
 	internal void DisplayAlertPopup(bool isLocked, bool isAvailableToPlay)
 	{
@@ -53,6 +53,8 @@ public class InvitationSelectScreen : MonoBehaviour {
 		if (isLocked)
 		{
 			ShowLockedPanel("","");
+		} else if (!isAvailableToPlay) {
+			ShowStagePurchasePopup();
 		} else {
 			ShowUnlockedPanel("","","");
 		}

@@ -129,9 +129,8 @@ public class TutorialBallet : MonoBehaviour {
 			{
 				positionParticle.SetActive(false);
 				tapOnFloorText.SetActive(false);
-				// Goes straight to HideGoodJobText, so ShowGoodJobText is never reached from this
-				// path.
-				Invoke("HideGoodJobText",2);
+				// "Good job" shows once the dancer has walked, and hides 2 seconds later.
+				Invoke("ShowGoodJobText",2);
 			}		
 		}
 	}

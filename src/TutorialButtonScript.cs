@@ -33,8 +33,7 @@ public class TutorialButtonScript : MonoBehaviour {
 
     internal void TutorialButtonClicked()
     {
-        // The flag is flipped first, so the branches below test the new value.
-        Game.isTutorialOn = !Game.isTutorialOn;
+        // The branches test the old value; the flag is flipped before the delayed restart.
         if (Game.isTutorialOn)
         {
             Game.isTutorialPlayed = 1;
@@ -51,6 +50,7 @@ public class TutorialButtonScript : MonoBehaviour {
         {
             GameUIController.instance.RestartButtonClicked();
         }
+        Game.isTutorialOn = !Game.isTutorialOn;
         // Saves the toggled flag in both branches.
         Game.SaveGameSettings();
     }

@@ -28,6 +28,12 @@ public class WatchVideoScreen : MonoBehaviour {
         // Restarts the countdown each time the panel is shown.
         t = 0;
         pause = false;
+        TTCommon.onRewardedVideoWatched += OnSuccessfulVideoWatched;
+    }
+
+    void OnDisable()
+    {
+        TTCommon.onRewardedVideoWatched -= OnSuccessfulVideoWatched;
     }
 
     void OnDestroy()
