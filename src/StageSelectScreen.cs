@@ -18,17 +18,17 @@ public class StageSelectScreen : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// On showing, the congratulation popup comes first, then a newly opened bonus stage, then
+	/// On showing, the congratulation popup comes first, then the open bonus stage's popup, then
 	/// the envelope of a newly unlocked stage.
 	/// </summary>
 	void OnEnable () {
-		bool bonusOpened = OpenBonusStageWhenDue();
+		OpenBonusStageWhenDue();
 		RefreshScreen();
 		if (MainMenuScreenScript.shouldShowCongratulationPopup) {
 			MainMenuScreenScript.shouldShowCongratulationPopup = false;
 			Instantiate(congratulationPopupPrefab);
 		}
-		else if (bonusOpened) {
+		else if (Game.bonusStageUnlocked == 1) {
 			fireworksCamera.gameObject.SetActive(false);
 			bonusStagePopup.SetActive(true);
 		}
@@ -37,13 +37,11 @@ public class StageSelectScreen : MonoBehaviour {
 		}
 	}
 
-	bool OpenBonusStageWhenDue () {
+	void OpenBonusStageWhenDue () {
 		if (Game.startBonusStage == 1 && Game.bonusStageUnlocked == 0 && DateTime.Now > Game.futureDate) {
 			Game.bonusStageUnlocked = 1;
 			Game.SaveGameSettings();
-			return true;
 		}
-		return false;
 	}
 
 	bool IsLocked (int stage) {

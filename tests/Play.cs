@@ -60,6 +60,14 @@ public static class Play
 		return output.ToString();
 	}
 
+	/// <summary>Picks the first dancer and the stage, then the program, from the main menu.</summary>
+	public static string StartAct(int stage, string program = "Program30")
+	{
+		return Run("click Play", "wait 0.1", "click 0", "wait 0.6", "click " + stage, "click Proceed", "click " + program, "wait 0.2");
+	}
+
 	public static GameObject Find(string name) { return GameObject.Find(name); }
 	public static bool Shown(string name) { return GameObject.Find(name) != null; }
+	public static string Text(string label) { return GameObject.Find(label).GetComponent<UILabel>().text; }
+	public static bool Locked(string panel, string button) { return GameObject.Find(panel).transform.Find(button + "/Lock").gameObject.activeSelf; }
 }

@@ -209,6 +209,7 @@ namespace UnityEngine
 				if (!Step(c)) coroutines.Remove(c);
 			}
 			foreach (Behaviour b in live) if (b.started && b.isActiveAndEnabled) Call(b, "LateUpdate", null);
+			AudioSource.Announce();
 			Input.mouseDown = Input.escapeDown = false;
 			LoadPending();
 		}

@@ -206,22 +206,27 @@ namespace UnityEngine
 
 	public class AudioClip : Object {}
 
+	/// <summary>A one-shot sound prints its clip when played unmuted; a looping one (music) prints
+	/// at the end of the frame in which it becomes audible.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, playOnAwake;
-		bool muted, playing;
+		public bool loop, playOnAwake, mute;
+		bool playing, heard;
 
-		public bool mute
-		{
-			get { return muted; }
-			set { bool heard = !value && muted && playing && loop; muted = value; if (heard) Say(); }
-		}
-
-		public void Play() { playing = loop; if (!muted && clip) Say(); }
+		public void Play() { playing = loop; if (!loop && !mute && clip) Console.WriteLine("Sound: " + clip.name); }
 		public void PlayDelayed(float delay) { Play(); }
 		void OnEnable() { if (playOnAwake) Play(); }
-		void Say() { Console.WriteLine((loop ? "Music: " : "Sound: ") + clip.name); }
+
+		internal static void Announce()
+		{
+			foreach (AudioSource source in (AudioSource[])FindObjectsOfType(typeof(AudioSource)))
+			{
+				bool audible = source.playing && !source.mute && source.enabled;
+				if (audible && !source.heard) Console.WriteLine("Music: " + source.clip.name);
+				source.heard = audible;
+			}
+		}
 	}
 
 	public class Material
