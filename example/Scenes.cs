@@ -109,7 +109,7 @@ public static class Scenes
 		animation.AddClip(new AnimationClip { name = "Walk", length = 1 }, "Walk");
 		foreach (string move in moves) animation.AddClip(new AnimationClip { name = move, length = 1.5f }, move);
 		dancer.AddComponent<PlayerAnimationScript>();
-		dancer.AddComponent<PlayerMovementScript>();
+		dancer.AddComponent<PlayerMovementScript>().canRotate = true;
 		return dancer;
 	}
 
