@@ -30,6 +30,11 @@ public class GlobalObject : MonoBehaviour {
 	}
 
 	void HandleonPurchaseComplete (PurchasableItem item) {
+		if (item.Id == unlockEverythingInAppIdentifier) {
+			// Sets every flag, refreshes the open screens and saves.
+			MainMenuScreenScript.instance.UnlockAllIAPButtonClicked();
+			return;
+		}
 		if (item.Id == unLockAllPlayerInAppIdentifier) {
 			Game.isPlayerPurchased = 1;
 			for (int i = 0; i < Game.totalNumberOfPlayers; i++) {
@@ -47,10 +52,6 @@ public class GlobalObject : MonoBehaviour {
 			if (UnlockMovesPopup.instance) {
 				UnlockMovesPopup.instance.CloseButtonClicked();
 			}
-		}
-		else if (item.Id == unlockEverythingInAppIdentifier) {
-			// Sets every flag, refreshes the open screens and saves.
-			MainMenuScreenScript.instance.UnlockAllIAPButtonClicked();
 		}
 		Game.SaveGameSettings();
 	}

@@ -45,7 +45,7 @@ namespace UnityEngine
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); scenes.Clear(); resources.Clear();
 			pendingLoads.Clear(); errors.Clear(); built.Clear(); building = 0;
 			PlayerPrefs.DeleteAll();
-			Time.timeScale = 1; Time.time = 0;
+			Time.timeScale = 1;
 			Application.quitRequested = false;
 		}
 
@@ -188,7 +188,6 @@ namespace UnityEngine
 		{
 			Time.unscaledDeltaTime = seconds;
 			Time.deltaTime = seconds * Time.timeScale;
-			Time.time += Time.deltaTime;
 			List<Behaviour> live = new List<Behaviour>();
 			foreach (GameObject go in objects.ToArray())
 				foreach (Component c in go.components.ToArray())

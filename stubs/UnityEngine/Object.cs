@@ -71,8 +71,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") {}
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -202,8 +200,6 @@ namespace UnityEngine
 			if (Engine.Step(c)) Engine.coroutines.Add(c);
 			return c;
 		}
-
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == (object)this); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

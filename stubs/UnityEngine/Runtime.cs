@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float deltaTime, unscaledDeltaTime, time, timeScale = 1;
+		public static float deltaTime, unscaledDeltaTime, timeScale = 1;
 	}
 
 	public enum KeyCode { Escape }
@@ -145,9 +145,8 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static bool quitRequested;
-		public static string lastOpenedURL;
 
-		public static void OpenURL(string url) { lastOpenedURL = url; Console.WriteLine("Opened URL: " + url); }
+		public static void OpenURL(string url) { Console.WriteLine("Opened URL: " + url); }
 		public static void Quit() { quitRequested = true; Console.WriteLine("Application quit"); }
 		public static int loadedLevel { get { return Engine.loadedLevel; } }
 		public static void LoadLevel(int index) { Engine.RequestLoad(index, false); }
