@@ -87,7 +87,8 @@ namespace UnityEngine
 				{
 					GameObject[] made = built.ToArray();
 					built.Clear();
-					foreach (GameObject go in made) Awaken(go);
+					foreach (GameObject go in made)
+						foreach (Component c in go.components.ToArray()) Wake(c);
 				}
 			}
 		}
@@ -97,12 +98,6 @@ namespace UnityEngine
 			if (go.asset) return;
 			if (building > 0) { if (!built.Contains(go)) built.Add(go); }
 			else if (go.activeInHierarchy) Wake(c);
-		}
-
-		static void Awaken(GameObject go)
-		{
-			if (!go.activeInHierarchy) return;
-			foreach (Component c in go.components.ToArray()) Wake(c);
 		}
 
 		static void Wake(Component c)
@@ -118,9 +113,9 @@ namespace UnityEngine
 			if (nowActive) foreach (Component c in go.components.ToArray()) Wake(c);
 			else
 				foreach (Component c in go.components.ToArray())
-					if (c is Behaviour b && b.awoken && b.enabled)
+					if (c is Behaviour b && b.awoken)
 					{
-						Call(b, "OnDisable", null);
+						if (b.enabled) Call(b, "OnDisable", null);
 						coroutines.RemoveAll(r => r.owner == (object)b);
 					}
 			foreach (Transform child in go.transform.children.ToArray())
