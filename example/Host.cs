@@ -98,6 +98,8 @@ public static class Host
 		Console.WriteLine("Panels: " + string.Join(", ", panels));
 		Console.WriteLine("Buttons: " + string.Join(", ", buttons));
 		Console.WriteLine("Labels: " + string.Join(" | ", labels));
+		foreach (UITexture picture in (UITexture[])UnityEngine.Object.FindObjectsOfType(typeof(UITexture)))
+			if (picture.mainTexture) Console.WriteLine("Picture: " + picture.mainTexture.name);
 		foreach (Animation animation in (Animation[])UnityEngine.Object.FindObjectsOfType(typeof(Animation)))
 		{
 			List<string> playing = new List<string>();

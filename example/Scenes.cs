@@ -387,6 +387,6 @@ public static class Scenes
 		PauseScreenScript pauseScreen = pause.AddComponent<PauseScreenScript>();
 		Button("Resume", pause, pauseScreen, "OnBackButtonClicked");
 		Button("Restart", pause, pauseScreen, "RestartButtonClicked");
-		Button("MainMenu", pause, pauseScreen, "MainMenuButtonClicked");
+		Button("Menu", pause, pauseScreen, "MainMenuButtonClicked");
 	}
 }

@@ -187,7 +187,7 @@ public class ActTests
 		Play.Run("click Pause", "click Restart", "wait 0.1");
 		Assert.Equal(Game.GameState.Start, Game.gameState);
 		Assert.Equal(30, BalletTimeManager.instance.timeLeft);
-		Assert.Contains("Ad: interstitial", Play.Run("click Pause", "click MainMenu", "wait 0.1"));
+		Assert.Contains("Ad: interstitial", Play.Run("click Pause", "click Menu", "wait 0.1"));
 		Assert.True(Play.Shown("Map"));
 		Assert.Equal(0, Game.bonusStageUnlocked);
 	}
