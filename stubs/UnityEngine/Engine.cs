@@ -153,12 +153,13 @@ namespace UnityEngine
 			MethodInfo m = Method(target.GetType(), name);
 			if (m == null) return;
 			try { m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { value }); }
-			catch (TargetInvocationException e)
-			{
-				string error = target.GetType().Name + "." + name + ": " + e.InnerException;
-				errors.Add(error);
-				Console.WriteLine("Error: " + error);
-			}
+			catch (TargetInvocationException e) { Report(target.GetType().Name + "." + name + ": " + e.InnerException); }
+		}
+
+		static void Report(string error)
+		{
+			errors.Add(error);
+			Console.WriteLine("Error: " + error);
 		}
 
 		/// <summary>Advances a coroutine to its next yield; false when it has ended.</summary>
@@ -170,8 +171,7 @@ namespace UnityEngine
 			}
 			catch (Exception e)
 			{
-				errors.Add(e.ToString());
-				Console.WriteLine("Error: " + e);
+				Report(e.ToString());
 				return false;
 			}
 			c.wait = c.routine.Current is WaitForSeconds w ? w.seconds : 0;
@@ -234,7 +234,6 @@ namespace UnityEngine
 			go.transform.localScale = source.transform.localScale;
 			map[source] = go;
 			map[source.transform] = go.transform;
-			List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
 			foreach (Component c in source.components)
 			{
 				if (c is Transform) continue;
@@ -242,7 +241,6 @@ namespace UnityEngine
 				go.Attach(made);
 				Added(go, made);
 				map[c] = made;
-				pairs.Add(new KeyValuePair<Component, Component>(c, made));
 			}
 			foreach (Transform child in source.transform.children) CopyTree(child.gameObject, go.transform, map);
 			if (parent == null) CopyFields(map);
