@@ -78,7 +78,7 @@ public class BalletGameController : MonoBehaviour {
         {
             if (Game.currentThemeIndex == Game.totalNumberOfStages)//bonus level unlock
                 MainMenuScreenScript.shouldShowCongratulationPopup = true;
-            else if (Game.noOfStagesUnlocked == Game.currentThemeIndex)
+            else if (Game.noOfStagesUnlocked == Game.currentThemeIndex && Game.currentThemeIndex != 8)
                 MainMenuScreenScript.shouldShowInvitationPopup = true;
         }
 

@@ -53,6 +53,9 @@ public class GlobalObject : MonoBehaviour {
 				UnlockMovesPopup.instance.CloseButtonClicked();
 			}
 		}
+		if (StoreScreenScript.instance) {
+			StoreScreenScript.instance.RefreshScreen();
+		}
 		Game.SaveGameSettings();
 	}
 }

@@ -28,6 +28,8 @@ public class SelectProgramScreen : MonoBehaviour {
 	public void EndlessProgramClicked () {
 		if (Game.isEndlessPurchased == 0) {
 			SoundFxManager.instance.buttonTapSound.Play();
+			// The store opens in place of this popup, so one back closes it.
+			gameObject.SetActive(false);
 			ScreenHandler.instance.ShowStorePopup();
 			return;
 		}

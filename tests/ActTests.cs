@@ -190,6 +190,11 @@ public class ActTests
 		Assert.Contains("Ad: interstitial", Play.Run("click Pause", "click Menu", "wait 0.1"));
 		Assert.True(Play.Shown("Map"));
 		Assert.Equal(0, Game.bonusStageUnlocked);
+		Progress(8, () => PlayerPrefs.SetInt("Bonus Stage Unlocked", 1));
+		Play.Run("click Play", "wait 0.1", "click 0", "wait 0.6", "click PlayBonus", "click Program30", "wait 0.2");
+		Play.Run("tap 640 360", "click 0", "wait 2", "click 1", "wait 2", "click 2", "wait 30", "click Continue", "wait 1.1", "click CloseMoves", "wait 0.1");
+		Assert.True(Play.Shown("Map"));
+		Assert.False(Play.Shown("Invitation"));
 	}
 
 	[Fact]

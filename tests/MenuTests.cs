@@ -146,7 +146,7 @@ public class MenuTests
 		Play.Boot();
 		Play.Run("click Play", "click 0", "wait 0.6", "click 0", "click Proceed", "click Endless");
 		Assert.True(Play.Shown("StorePopup"));
-		Play.Run("click StoreBack", "click ProgramBack");
+		Play.Run("click StoreBack");
 		Assert.False(Play.Shown("ProgramSelect"));
 		Play.Run("click 0", "click Proceed", "click Program60", "wait 0.2");
 		Assert.Equal("Gameplay", Engine.SceneName(Application.loadedLevel));
@@ -190,6 +190,9 @@ public class MenuTests
 		Assert.False(Play.Shown("Invitation"));
 		Play.Run("click 0", "click Proceed", "back");
 		Assert.False(Play.Shown("ProgramSelect"));
+		Play.Run("click 0", "click Proceed", "click Endless", "back");
+		Assert.False(Play.Shown("StorePopup"));
+		Assert.True(Play.Shown("Map"));
 		Play.Run("back");
 		Assert.True(Play.Shown("MainMenu"));
 		Assert.Contains("Alert: Quit Game", Play.Run("back"));
@@ -203,13 +206,14 @@ public class MenuTests
 	public void CompletedPurchasesAreAppliedToTheOpenScreensAndSaved()
 	{
 		Play.Boot();
-		Play.Run("click Play", "wait 0.1");
+		Play.Run("click Play", "wait 0.1", "click DancersStore");
 		Unibiller.CompletePurchaseInTest(GlobalObject.unLockAllPlayerInAppIdentifier);
 		Assert.False(Play.Locked("Grid", "3"));
 		Assert.False(Play.Shown("UnlockAllDancers"));
+		Assert.False(Play.Shown("BuyAllDancers"));
 		Assert.Equal("1,1,1,1", PlayerPrefs.GetString("Player Available"));
-		Play.Run("click DancersStore");
 		Unibiller.CompletePurchaseInTest(GlobalObject.unlockAllMovesInAppIdentifier);
+		Assert.False(Play.Shown("BuyAllMoves"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Is Moves Purchased"));
 		Unibiller.CompletePurchaseInTest(GlobalObject.unlockEverythingInAppIdentifier);
 		Assert.False(Play.Shown("BuyEverything"));
