@@ -102,13 +102,14 @@ public class BalletGameController : MonoBehaviour {
     // Save game settings
     void SaveGameSettings()
     {
-        if (Game.currentThemeIndex == 1)//complete USA Stage
+        // Only a passed act completes USA or Brazil.
+        if (Game.currentThemeIndex == 1 && BalletScoreManager.instance.starsEarned > 0)//complete USA Stage
         {
             Game.isUSACompleted = 1;
             Game.startBonusStage = 1;
             Game.SetBonusStageFutureDate();
         }
-        else if (Game.currentThemeIndex == 2)//complete Brazil Stage
+        else if (Game.currentThemeIndex == 2 && BalletScoreManager.instance.starsEarned > 0)//complete Brazil Stage
             Game.isBrazilCompleted = 1;
 
         // Passing a stage other than the bonus unlocks the next one; Max keeps replays from

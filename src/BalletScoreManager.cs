@@ -119,7 +119,9 @@ public class BalletScoreManager : MonoBehaviour {
     void FinishMove()
     {
         PlayerAnimationScript.instance.isPerformingMove = false;
-        // Every second without a new move costs idle points.
+        // Every second without a new move costs idle points; a penalty the end of a walk already
+        // started is replaced, not doubled.
+        PlayerMovementScript.instance.CancelInvoke("PlayerIsIdle");
         PlayerMovementScript.instance.InvokeRepeating("PlayerIsIdle", 1f, 1f);//player is idle every 1 second
     }
 }

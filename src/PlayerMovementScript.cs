@@ -47,6 +47,8 @@ public class PlayerMovementScript : MonoBehaviour {
 
             // MoveTowards lands exactly on the target, so the exact compare does end the walk.
             if (myTransform.position.Equals(targetPostion)) {
+                // Cancelled first so a penalty already running from a move is not doubled.
+                CancelInvoke("PlayerIsIdle");
                 InvokeRepeating("PlayerIsIdle", 1f, idleTimeOut);
                 playerState = PlayerState.Idle;
 
@@ -72,6 +74,8 @@ public class PlayerMovementScript : MonoBehaviour {
             return;
 
         CancelInvoke("PlayerIsIdle");
+        // A new walk drops the turn to the front still pending from a finished move.
+        CancelInvoke("ResetPlayerRotation");
 
 		// Keeps the target inside the stage, x from -13 to 13 and z from -8 to 7.
 		tappedPositionInWorld.z = Mathf.Clamp (tappedPositionInWorld.z, -8f, 7f);
@@ -98,6 +102,7 @@ public class PlayerMovementScript : MonoBehaviour {
     internal void StopPlayer()
     {
         playerState = PlayerState.Idle;
+        CancelInvoke("PlayerIsIdle");
         InvokeRepeating("PlayerIsIdle", 1f, idleTimeOut);
 
         PlayerAnimationScript.instance.IdleAnimation();

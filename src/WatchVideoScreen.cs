@@ -19,8 +19,6 @@ public class WatchVideoScreen : MonoBehaviour {
     {
         if (instance == null)
             instance = this;
-
-        TTCommon.LogEvent("Impressions_With_RV_Available", false, "RV", "Add_More_Time");
     }
 
     void OnEnable()
@@ -28,6 +26,7 @@ public class WatchVideoScreen : MonoBehaviour {
         // Restarts the countdown each time the panel is shown.
         t = 0;
         pause = false;
+        TTCommon.LogEvent("Impressions_With_RV_Available", false, "RV", "Add_More_Time");
         TTCommon.onRewardedVideoWatched += OnSuccessfulVideoWatched;
     }
 

@@ -62,6 +62,8 @@ public class ActTests
 		Play.Run("click Stop", "wait 3");
 		Assert.Equal(PlayerMovementScript.PlayerState.Idle, PlayerMovementScript.instance.playerState);
 		Assert.True(dancer.position.x < 13);
+		Play.Run("tap 800 360", "click 0", "wait 1", "tap 100 360", "wait 2");
+		Assert.True((dancer.rotation * Vector3.forward).x < -0.5f);
 	}
 
 	[Fact]
@@ -91,7 +93,11 @@ public class ActTests
 		Play.StartAct(1);
 		Play.Run("tap 640 360", "click 0", "wait 2", "click 1", "wait 2", "click 2", "wait 3");
 		Assert.Equal(2.5f, Score, 3);
-		Play.Run("wait 5");
+		Play.Run("click Stop", "click Stop", "wait 1.5");
+		Assert.Equal(2.3f, Score, 3);
+		Play.Run("tap 800 360", "click 3", "wait 5", "tap 100 360", "click 0", "wait 4");
+		Assert.Equal(2.8f, Score, 3);
+		Play.Run("wait 8");
 		Assert.Equal(BalletGameController.instance.scoreToGetBronze, Score, 3);
 	}
 
@@ -137,6 +143,8 @@ public class ActTests
 		Assert.Contains(Play.Text("ResultMessage"), GameVariables.actFailMessages);
 		Assert.Equal("Ballet Name 1", Play.Text("ActName"));
 		Assert.False(Play.Shown("ResultStar1"));
+		Play.Run("click Continue", "wait 0.1");
+		Assert.Equal(0, PlayerPrefs.GetInt("Is USA Completed") + PlayerPrefs.GetInt("Start Bonus Stage"));
 	}
 
 	[Fact]
