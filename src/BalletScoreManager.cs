@@ -53,10 +53,9 @@ public class BalletScoreManager : MonoBehaviour {
 
         float tapFloorMovementBonus = isPlayerMoving ? 0.1f : 0;//bonus for moving to tapped position     
 
-        float score = moveScore;
         // Each move scores its value, plus 0.1 if the dancer was walking, plus 0.5 the first time
         // that button is used.
-        currentActScore += (score + tapFloorMovementBonus);
+        currentActScore += (moveScore + tapFloorMovementBonus);
         if (!movePerformed[buttonID]) {
             currentActScore += uniqueMoveBonus;
             movePerformed[buttonID] = true;            
@@ -112,8 +111,7 @@ public class BalletScoreManager : MonoBehaviour {
         currentActScore -= 0.2f;
         currentActScore = Mathf.Max(minScore, currentActScore);
 
-        float barValue = currentActScore / BalletGameController.instance.maxScoreInCurrentAct;
-        scorebar.value = barValue;
+        scorebar.value = currentActScore / BalletGameController.instance.maxScoreInCurrentAct;
     }
 
     void FinishMove()

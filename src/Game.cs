@@ -186,10 +186,9 @@ public class Game : MonoBehaviour {
 		startBonusStage = PlayerPrefs.GetInt("Start Bonus Stage",startBonusStage);
 		unlockBonusStageFirstTime = PlayerPrefs.GetInt("Unlock BonusStage First Time",unlockBonusStageFirstTime);
 		delayBonusStageInvitation = PlayerPrefs.GetInt("Delay Bonus Stage Invitation",delayBonusStageInvitation);
-		string tempDateStr = PlayerPrefs.GetString("FutureDate");
 		// If parsing fails, futureDate is left at DateTime.MinValue, so the date counts as already
 		// passed.
-		DateTime.TryParse(tempDateStr, out futureDate);
+		DateTime.TryParse(PlayerPrefs.GetString("FutureDate"), out futureDate);
 	}
 	
 	internal static void SaveGameSettings ()
@@ -236,14 +235,14 @@ public class Game : MonoBehaviour {
 	/// </summary>
 	internal static string GetCorrectString (string str)
 	{
-		string[] temp = str.Split(new char[]{'.'});
-		if(temp.Length == 1)
+		string[] parts = str.Split(new char[]{'.'});
+		if(parts.Length == 1)
 		{
-			return temp[0];
+			return parts[0];
 		}
 		else
 		{
-			return temp[0] + "." + temp[1].Substring(0,1);
+			return parts[0] + "." + parts[1].Substring(0,1);
 		}
 	}
 
@@ -266,8 +265,7 @@ public class Game : MonoBehaviour {
 		DateTime now = DateTime.Now;
 		if(now > futureDate)
 		{
-			TimeSpan newTimeSpan = new TimeSpan(8,0,0);
-			futureDate = now.Add(newTimeSpan);
+			futureDate = now.Add(new TimeSpan(8,0,0));
 			Game.SaveGameSettings();
 		}
 	}

@@ -51,8 +51,6 @@ public class PlayerSelectScreen : MonoBehaviour {
 
     void PopulateScrollView() {
         
-        int totalIntems = Game.playerNames.Length;
-        
         // Each card must have a matching entry in Game.playerNames and Game.isplayerUnlocked.
         for (int i = 0; i < playerItemScripts.Length; i++) {
             playerItemScripts[i].ApplySettings(i,transform);  
